@@ -63,7 +63,7 @@ namespace Dorvolix.Yarpheim
                 {"enemy_yarpsquito", "Yarpsquito" },
                 {"sfx_yarpsquito_attack", "Tricked by the Yarpsquito"},
                 {"yarp_cat", "Cat"},
-                {"$yarp_cat_kitten", "Kitten"},
+                {"yarp_cat_kitten", "Kitten"},
                 {"caption_yarp_cat_meow", "Cat"},
             });
         }

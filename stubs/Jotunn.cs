@@ -50,7 +50,7 @@ namespace Jotunn.Entities
         public void AddTranslation(string language, Dictionary<string, string> tokenValue)
         {
             foreach (var pair in tokenValue)
-                translations[language + pair.Key.TrimStart('$')] = pair.Value;
+                translations[language + pair.Key] = pair.Value;
         }
 
         public string TryTranslate(string token, string language = "English") =>
