@@ -112,14 +112,14 @@ namespace Dorvolix.Yarpheim
                 MaxSpawned = 1,
                 Biome = Heightmap.Biome.Plains
             });
-            GameObject replacedPrefab = MonstersBundle.LoadAsset<GameObject>("Yarpsquito_sting");
+            GameObject stingPrefab = MonstersBundle.LoadAsset<GameObject>("Yarpsquito_sting");
             // Clones the vanilla Deathsquito under the name "Yarpsquito". Because it is a clone,
             // it needs the vanilla creatures to be available, so this runs from
             // OnVanillaCreaturesAvailable.
             CustomCreature Yarpsquito = new CustomCreature("Yarpsquito", "Deathsquito", YarpsquitoConfig);
             // Swaps the first default item, which is the cloned creature's attack, for the
             // bundle's sting. This assumes the cloned Humanoid has at least one default item.
-            Yarpsquito.Prefab.GetComponent<Humanoid>().m_defaultItems[0] = replacedPrefab;
+            Yarpsquito.Prefab.GetComponent<Humanoid>().m_defaultItems[0] = stingPrefab;
             CreatureManager.Instance.AddCreature(Yarpsquito);
 
         }
